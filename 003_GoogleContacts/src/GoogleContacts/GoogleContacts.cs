@@ -1,0 +1,6 @@
+namespace GoogleContacts
+{
+    class GoogleContacts
+    {
+    }
+}
