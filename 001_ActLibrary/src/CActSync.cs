@@ -606,9 +606,7 @@ namespace ActLibrary
             }
             catch { sHomePhone = ""; }
 
-            // The column name here is the same one read just above, so HomePhoneExt receives the
-            // same text as HomePhone.
-            tblString = "TBL_CONTACT.HOME_PHONE";
+            tblString = "TBL_CONTACT.HOME_SUFFIX";
             try
             {
                 cFD = ACTFM.Contacts.GetContactFieldDescriptor(tblString, true);
@@ -1090,9 +1088,7 @@ namespace ActLibrary
             }
             catch { sHomePhone = ""; }
 
-            // This reads the same column as the block above, so HomePhoneExt receives the same
-            // text as HomePhone.
-            tblString = "TBL_CONTACT.HOME_PHONE";
+            tblString = "TBL_CONTACT.HOME_SUFFIX";
             try
             {
                 cFD = ACTFM.Contacts.GetContactFieldDescriptor(tblString, true);
@@ -1386,9 +1382,7 @@ namespace ActLibrary
             cFD = ACTFM.Contacts.GetContactFieldDescriptor(tblString, true);
             cFD.SetValue(newActContact, sHomePhone);
 
-            // The name here is the same one written just above. Whichever of HomePhone and
-            // HomePhoneExt is written last is the value that remains in that column.
-            tblString = "TBL_CONTACT.HOME_PHONE";
+            tblString = "TBL_CONTACT.HOME_SUFFIX";
             cFD = ACTFM.Contacts.GetContactFieldDescriptor(tblString, true);
             cFD.SetValue(newActContact, sHomePhoneExt);
 
@@ -1701,11 +1695,9 @@ namespace ActLibrary
                 cFD.SetValue(newActContact, sHomePhone);
             }
 
-            // This targets the same column as the HomePhone block above. When both are non-empty,
-            // this later write determines what is stored.
             if (sHomePhoneExt.Length > 0) 
             {
-                tblString = "TBL_CONTACT.HOME_PHONE";
+                tblString = "TBL_CONTACT.HOME_SUFFIX";
                 cFD = ACTFM.Contacts.GetContactFieldDescriptor(tblString, true);
                 cFD.SetValue(newActContact, sHomePhoneExt);
             }
