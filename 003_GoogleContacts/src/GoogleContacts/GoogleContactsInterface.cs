@@ -10,11 +10,14 @@ namespace GoogleContacts
 {
     [Guid("A554F45F-6C81-47CF-B6FE-C70EFCC75232")]
     [ComVisible(true)]
-    public interface GoogleContactsInterface
+    public partial interface GoogleContactsInterface
     {
         bool InitContactItem();
         bool Login();
         string SyncWithGoogleContacts();
+        /// <summary>
+        /// Key is an integer field id, matching the id GetValue takes.
+        /// </summary>
         void AddValue(int key, string value);
         void AddSubFieldToContact();
     }

@@ -659,7 +659,7 @@ namespace GoogleContacts
                         return contactitem.Name.FamilyName;
                     }
                     break;
-                case BizCardToGoogle.Company:
+                case BizCardToGoogle.Department:
                     for (i = 0; i < contactitem.Organizations.Count; i++)
                     {
                         if (contactitem.Organizations[0].Department != null)
@@ -679,7 +679,7 @@ namespace GoogleContacts
                         }
                     }
                     break;
-                case BizCardToGoogle.Department:
+                case BizCardToGoogle.Company:
                     for (i = 0; i < contactitem.Organizations.Count; i++)
                     {
                         if (contactitem.Organizations[0].Name != null)
@@ -689,7 +689,7 @@ namespace GoogleContacts
                         }
                     }
                     break;
-                case BizCardToGoogle.MobilePhone:
+                case BizCardToGoogle.OtherPhone:
                     for (i = 0; i < contactitem.Phonenumbers.Count; i++)
                     {
                         if (contactitem.Phonenumbers[i].Other && contactitem.Phonenumbers[i].Value != null)
@@ -719,7 +719,7 @@ namespace GoogleContacts
                         }
                     }
                     break;
-                case BizCardToGoogle.OtherPhone:
+                case BizCardToGoogle.MobilePhone:
                     for (i = 0; i < contactitem.Phonenumbers.Count; i++)
                     {
                         if (contactitem.Phonenumbers[i].Rel != null && contactitem.Phonenumbers[i].Rel.Contains("mobile") && contactitem.Phonenumbers[i].Value != null)
