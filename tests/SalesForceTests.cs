@@ -113,6 +113,7 @@ public class SalesForceTests : IDisposable
         Assert.Equal("1980-3-7", sf.GetValue(4104));
 
         Assert.Equal("Error:NO_RECORD", sf.QueryContact("003000000000999AAA"));
+        Assert.Equal("Error:NO_RECORD", sf.QueryContact(id + "' or Id='" + id));
     }
 
     [Fact]
