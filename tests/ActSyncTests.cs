@@ -122,9 +122,7 @@ public class ActSyncTests : IDisposable
         act.UpdateActData();
         Assert.Equal("11111111-1111-1111-1111-111111111111", act.UniqueID);
 
-        CActSync other = new CActSync();
-        other.PADFilePath = pad; other.ActUserName = "Admin"; other.UserPassword = "pw";
-        Assert.Equal(0, other.Logon());
+        CActSync other = LoggedOn();
         other.UniqueID = "33333333-3333-3333-3333-333333333333";
         other.Name = "Unknown Id";
         other.UpdateActData();

@@ -119,16 +119,21 @@ namespace Act.Framework.Contacts
             this.framework = framework;
         }
 
+        // Both reads open the file again, so contacts that another logon saved are seen too.
         public ContactList GetContacts(Act.Shared.Collections.SortCriteria[] sortCriteria)
         {
             framework.Load(framework.path);
-            return GetContactsByID(sortCriteria, new List<Guid>(framework.records.Keys).ToArray());
+            return Copies(framework.records.Keys);
         }
 
         public ContactList GetContactsByID(Act.Shared.Collections.SortCriteria[] sortCriteria, Guid[] ids)
         {
-            // The file is read again, so contacts that another logon saved are seen too.
             framework.Load(framework.path);
+            return Copies(ids);
+        }
+
+        ContactList Copies(IEnumerable<Guid> ids)
+        {
             ContactList list = new ContactList();
             foreach (Guid id in ids)
             {
