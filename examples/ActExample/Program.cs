@@ -12,13 +12,7 @@ class Program
             Console.WriteLine("usage: ActExample <pad file> <full name> <company> [user password]");
             return 2;
         }
-        CActSync act = new CActSync();
-        act.PADFilePath = args[0];
-        if (args.Length >= 5)
-        {
-            act.ActUserName = args[3];
-            act.UserPassword = args[4];
-        }
+        CActSync act = Open(args);
         int ret = act.Logon();
         Console.WriteLine("Logon: " + ret);
         if (ret != 0)
@@ -38,6 +32,9 @@ class Program
         }
         else
         {
+            // A fresh object, so that the listing's last contact leaves none of its fields in the new one.
+            act = Open(args);
+            act.Logon();
             act.UniqueID = "";
         }
         act.Name = args[1];
@@ -50,5 +47,17 @@ class Program
         act.GetActData();
         Console.WriteLine("Read back: " + act.Name + " | " + act.Company + " | " + act.UniqueID);
         return 0;
+    }
+
+    static CActSync Open(string[] args)
+    {
+        CActSync act = new CActSync();
+        act.PADFilePath = args[0];
+        if (args.Length >= 5)
+        {
+            act.ActUserName = args[3];
+            act.UserPassword = args[4];
+        }
+        return act;
     }
 }
