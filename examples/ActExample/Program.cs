@@ -32,10 +32,10 @@ class Program
         }
         else
         {
-            // A fresh object, so that the listing's last contact leaves none of its fields in the new one.
+            // A fresh object: its UniqueID is empty, so UpdateActData adds, and the listing's
+            // last contact leaves none of its fields in the new one.
             act = Open(args);
             act.Logon();
-            act.UniqueID = "";
         }
         act.Name = args[1];
         act.Company = args[2];
