@@ -138,6 +138,7 @@ public class ActSyncTests : IDisposable
         Assert.Equal("New Co", check.Company);
         Assert.Equal("Reno", check.City);
         Assert.Equal("555-1", check.HomePhone);
+        Assert.Equal("12", check.HomePhoneExt);
     }
 
     [Fact]

@@ -87,6 +87,19 @@ public class GoogleSyncTests : IDisposable
         File.WriteAllText(file, "x");
         Assert.Equal("", google.QueryAllContactId(file));
         Assert.Equal("x" + first + second, File.ReadAllText(file));
+        Assert.StartsWith("Error:", google.QueryAllContactId(Path.Combine(dir, "missing", "ids.txt")));
+    }
+
+    [Fact]
+    public void UnreadableStoreGivesErrors()
+    {
+        string id = Sync("", "Baker Tools");
+        using (new FileStream(Path.Combine(dir, "store.xml"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+        {
+            Assert.StartsWith("Error:", google.QueryAllContactId(Path.Combine(dir, "ids.txt")));
+            Assert.StartsWith("Error:", google.QueryContact(id));
+            Assert.StartsWith("Error:", Sync(id, "Other Co"));
+        }
     }
 
     [Fact]

@@ -189,12 +189,13 @@ namespace ActLibrary
         /// <summary>
         /// Connects to the database named by PADFilePath. The return codes are: 0 on success, -1
         /// when the framework rejects the credentials, and -2 for any other logon failure. A new
-        /// ActFramework is created on every call and replaces any earlier one, and ACTFM must be
-        /// set before any other method on this class runs. On success, the full contact list is
-        /// loaded and ContactCount is set from it.
+        /// ActFramework is created on every call and replaces any earlier one, which is logged off
+        /// first. ACTFM must be set before any other method on this class runs. On success, the
+        /// full contact list is loaded and ContactCount is set from it.
         /// </summary>
         public int Logon()
         {
+            if (ACTFM != null && ACTFM.IsLoggedOn) ACTFM.LogOff();
             ACTFM = new ActFramework();
 
             try
@@ -228,9 +229,7 @@ namespace ActLibrary
             // This step is outside the try block. A failure while loading the list after a
             // successful logon is not turned into -1 or -2; it propagates to the caller.
             RetrieveContactList();
-            // ContactCount is a snapshot of the list loaded at logon. It is only refreshed by
-            // calling Logon again. Calling RetrieveContactList on its own reloads the list but
-            // leaves this count unchanged.
+            // ContactCount is the size of the list loaded at logon; RetrieveContactList refreshes it.
             nContactCount = cList.Count;
             return 0;
         }
@@ -245,6 +244,7 @@ namespace ActLibrary
             // The cast to SortCriteria[] picks the GetContacts overload that takes sort criteria.
             // A bare null would leave the overload choice ambiguous.
             cList = ACTFM.Contacts.GetContacts((Act.Shared.Collections.SortCriteria[])null);
+            nContactCount = cList.Count;
             return true;
         }
 

@@ -30,6 +30,7 @@ namespace Act.Framework
 
         public ContactManager Contacts { get; private set; }
         public global::Act.Framework.Database.DatabaseManager Database { get; private set; }
+        public bool IsLoggedOn { get { return Contacts != null; } }
 
         /// <summary>Logs on as the database's own user with a blank password.</summary>
         public void LogOn(string padFilePath)
@@ -59,6 +60,12 @@ namespace Act.Framework
                     fields[field.GetAttribute("name")] = field.InnerText;
                 records[new Guid(contact.GetAttribute("id"))] = fields;
             }
+        }
+
+        public void LogOff()
+        {
+            Contacts = null;
+            Database = null;
         }
 
         void Check(string userName, string userPassword)

@@ -179,8 +179,8 @@ namespace GoogleContacts
             }
             catch (System.Exception e)
             {
-                Write("\r\n" + e.InnerException.Message);
-                return "Error:" + e.InnerException.Message;
+                Write("\r\n" + (e.InnerException ?? e).Message);
+                return "Error:" + (e.InnerException ?? e).Message;
             }
             if (feed2 != null)
             {
@@ -203,6 +203,11 @@ namespace GoogleContacts
                         Write("\r\nError: " + e.InnerException.Message);
                         return "Error:" + e.InnerException.Message;
                     }
+                    else
+                    {
+                        Write("\r\nError: " + e.Message);
+                        return "Error:" + e.Message;
+                    }
                 }
 
             }
@@ -222,8 +227,8 @@ namespace GoogleContacts
             }
             catch (System.Exception e)
             {
-                Write("\r\n" + e.InnerException.Message);
-                return "Error:" + e.InnerException.Message;
+                Write("\r\n" + (e.InnerException ?? e).Message);
+                return "Error:" + (e.InnerException ?? e).Message;
             }
             if (feed != null)
             {
@@ -254,10 +259,12 @@ namespace GoogleContacts
                             return ex.ResponseString;
                         }
                     }
+                    Write("\r\nError: " + ex.Message);
+                    return "Error:" + ex.Message;
                 }
                 catch (System.Exception e)
                 {
-                    Write("\r\nError: " + e.InnerException.Message);
+                    Write("\r\nError: " + (e.InnerException ?? e).Message);
                     Write("\r\nError: " + e.GetType().FullName);
                     return "Error:" + e.GetType().FullName; ;
                 }
@@ -281,8 +288,8 @@ namespace GoogleContacts
             catch (System.Exception e)
             {
                 Write("\r\n:" + e.Message);
-                Write("\r\n" + e.InnerException.Message);
-                return "Error:" + e.InnerException.Message;
+                Write("\r\n" + (e.InnerException ?? e).Message);
+                return "Error:" + (e.InnerException ?? e).Message;
             }
             if (feed != null)
             {
@@ -363,8 +370,8 @@ namespace GoogleContacts
                                 catch (System.Exception e)
                                 {
                                     Write("\r\n:" + e.Message);
-                                    Write("\r\n:" + e.InnerException.Message);
-                                    return "Error:" + e.InnerException.Message;
+                                    Write("\r\n:" + (e.InnerException ?? e).Message);
+                                    return "Error:" + (e.InnerException ?? e).Message;
                                 }
                             }
                         }
