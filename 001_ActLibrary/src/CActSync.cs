@@ -228,9 +228,8 @@ namespace ActLibrary
 
             // This step is outside the try block. A failure while loading the list after a
             // successful logon is not turned into -1 or -2; it propagates to the caller.
+            // RetrieveContactList also sets ContactCount from the list it loads.
             RetrieveContactList();
-            // ContactCount is the size of the list loaded at logon; RetrieveContactList refreshes it.
-            nContactCount = cList.Count;
             return 0;
         }
 
