@@ -1,5 +1,5 @@
 // Stand-in for ACT!'s framework SDK (Act.Framework and friends), which can't be had here.
-// It holds only the members that 001_ActLibrary and 002_part call. The database is the plain
+// It holds only the members that ActLibrary and BizCardPlugin call. The database is the plain
 // XML file that the PAD path names:
 //   <database user="..." password="..."><contact id="guid"><field name="TBL_CONTACT.X">v</field></contact></database>
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for ACT!'s user interface SDK (Act.UI, Act.UI.Core): only what 002_part calls, plus the
+// Stand-in for ACT!'s user interface SDK (Act.UI, Act.UI.Core): only what BizCardPlugin calls, plus the
 // host's part of ActApplication (log on, run a command as a click does, log off).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the Google Data client library (Google.GData.*, Google.Contacts) and for Google's
-// Contacts service, which can't be had here. It holds only what 003_GoogleContacts uses. The
+// Contacts service, which can't be had here. It holds only what GoogleContacts uses. The
 // account's contacts live in one XML file: the one that GOOGLE_CONTACTS_STORE names, else
 // google_contacts.xml in the temp folder. Sign-in is a plain stand-in; requests check no token.
 using System;

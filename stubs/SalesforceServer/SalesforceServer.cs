@@ -1,5 +1,5 @@
 // Stand-in for Salesforce's SOAP service (enterprise API), which can't be had here. It listens on
-// 127.0.0.1 and speaks what 004_SalesForce's proxy sends: login, query, queryMore, create, update
+// 127.0.0.1 and speaks what SalesForce's proxy sends: login, query, queryMore, create, update
 // and logout, for Contact and Note records kept in memory. One user name and password may log on.
 // Usage: SalesforceServer <port> <user name> <password>
 using System;

@@ -1,4 +1,4 @@
-/* Stand-in for the three kernel32 calls that 002_part makes (Windows only): CreateProcess starts the
+/* Stand-in for the three kernel32 calls that BizCardPlugin makes (Windows only): CreateProcess starts the
    program that the command line's first token names (quotes removed, backslashes read as path
    separators) with the rest as its arguments; GetExitCodeProcess gives 259 (STILL_ACTIVE) while it
    runs, else its exit code; CloseHandle releases the handle. A handle is the process id. */
