@@ -24,7 +24,7 @@ namespace ActLibrary
         /// </summary>
         public int nContactIndex;
         /// <summary>
-        /// This is set only by Logon.
+        /// This is set only by RetrieveContactList, which Logon calls.
         /// </summary>
         public int nContactCount;
         
@@ -121,7 +121,7 @@ namespace ActLibrary
         public int Ret { get { return nRet; } }
         public int ContactIndex { get { return nContactIndex; } set { nContactIndex = value; } }
         /// <summary>
-        /// Read-only, because the count comes only from Logon.
+        /// Read-only, because the count comes only from the list that RetrieveContactList loads.
         /// </summary>
         public int ContactCount { get { return nContactCount; } }        
         public string PADFilePath { get { return sPADFilePath; } set { sPADFilePath = value; } }        
@@ -280,9 +280,7 @@ namespace ActLibrary
         /// </summary>
         public void GetActData()
         {
-            // The cast is redundant because nContactIndex is already an int. Removing it changes
-            // nothing.
-            Contact newActContact = cList[(int)nContactIndex];
+            Contact newActContact = cList[nContactIndex];
 
             try
             {
@@ -762,8 +760,7 @@ namespace ActLibrary
         {
             ContactList cInfo;
             System.Guid[] guids = new System.Guid[1];
-            string strTest = sUniqueID;
-            guids[0] = new Guid(strTest);
+            guids[0] = new Guid(sUniqueID);
             // Null sort criteria with a single ID gives a list of zero or one contacts.
             cInfo = ACTFM.Contacts.GetContactsByID((Act.Shared.Collections.SortCriteria[])null, guids);
 
@@ -1476,8 +1473,7 @@ namespace ActLibrary
             // before any field is touched. Nothing is saved in that case.
             if (sUniqueID.Length > 0)
             {
-                string strTest = sUniqueID;
-                guids[0] = new Guid(strTest);
+                guids[0] = new Guid(sUniqueID);
                 cInfo = ACTFM.Contacts.GetContactsByID((Act.Shared.Collections.SortCriteria[])null, guids);
                 // A missing ID does not raise an error. It silently turns the call into an insert,
                 // and the new contact gets a fresh ID that is written back to UniqueID at the end.
