@@ -22,7 +22,7 @@ namespace GoogleContacts
         public const int OtherWebsite = (int)google_contacts_enum.otherwebpage;
         public const int BusinessWebsite = (int)google_contacts_enum.businesswebpage;
         public const int HomeWebsite = (int)google_contacts_enum.homewebpage;
-        public const int FPT = (int)google_contacts_enum.ftp;
+        public const int FTP = (int)google_contacts_enum.ftp;
         public const int Notes = (int)google_contacts_enum.notes;
         public const int OtherStreet = (int)google_contacts_enum.otherstreet;
         public const int OtherCity = (int)google_contacts_enum.othercity;

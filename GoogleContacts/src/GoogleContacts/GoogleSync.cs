@@ -139,58 +139,57 @@ namespace GoogleContacts
                 else
                     return false;
             }
-            catch (System.Exception excption)
+            catch (System.Exception exception)
             {
 
-                if (excption.InnerException != null)
+                if (exception.InnerException != null)
                 {
-                    if (excption.InnerException.Message.Contains("(403)"))
+                    if (exception.InnerException.Message.Contains("(403)"))
                     {
                         Write("\r\nLogin Error: INVALID_LOGIN");
                         return false;
                     }
                     else
                     {
-                        Write("\r\nError: " + excption.InnerException.Message);
+                        Write("\r\nError: " + exception.InnerException.Message);
                         return false;
                     }
                 }
                 else
                 {
-                    Write("\r\nError: " + excption.Message);
+                    Write("\r\nError: " + exception.Message);
                     return false;
                 }
             }
-            return false;
         }
         public string QueryAllContactId(string FilePath)
         {
 
             Write("\r\n" + FilePath);
 
-            RequestSettings settings2 = new RequestSettings(applicationName, parameters);
-            settings2.AutoPaging = true;
-            settings2.Timeout = 60000;
-            ContactsRequest cr2 = new ContactsRequest(settings2);
-            Google.GData.Client.Feed<Contact> feed2;
+            RequestSettings settings = new RequestSettings(applicationName, parameters);
+            settings.AutoPaging = true;
+            settings.Timeout = 60000;
+            ContactsRequest cr = new ContactsRequest(settings);
+            Google.GData.Client.Feed<Contact> feed;
             try
             {
-                feed2 = cr2.GetContacts();
+                feed = cr.GetContacts();
             }
             catch (System.Exception e)
             {
                 Write("\r\n" + (e.InnerException ?? e).Message);
                 return "Error:" + (e.InnerException ?? e).Message;
             }
-            if (feed2 != null)
+            if (feed != null)
             {
                 try
                 {
-                    foreach (Contact c2 in feed2.Entries)
+                    foreach (Contact c in feed.Entries)
                     {
-                        if (c2.Id != null)
+                        if (c.Id != null)
                         {
-                            string id = c2.Id.Substring(c2.Id.Length - 16);
+                            string id = c.Id.Substring(c.Id.Length - 16);
                             Write("\r\n" + id);
                             WriteID(FilePath, id);
                         }
@@ -266,7 +265,7 @@ namespace GoogleContacts
                 {
                     Write("\r\nError: " + (e.InnerException ?? e).Message);
                     Write("\r\nError: " + e.GetType().FullName);
-                    return "Error:" + e.GetType().FullName; ;
+                    return "Error:" + e.GetType().FullName;
                 }
             }
             return "";
@@ -462,10 +461,10 @@ namespace GoogleContacts
                 case google_contacts_enum.homephone:
                     if (!string.IsNullOrEmpty(value))
                     {
-                        PhoneNumber homephone1 = new PhoneNumber();
-                        homephone1.Value = value;
-                        homephone1.Rel = "http://schemas.google.com/g/2005#home";
-                        contactitem.Phonenumbers.Add(homephone1);
+                        PhoneNumber homephone = new PhoneNumber();
+                        homephone.Value = value;
+                        homephone.Rel = "http://schemas.google.com/g/2005#home";
+                        contactitem.Phonenumbers.Add(homephone);
                         Write("\r\nHome Phone: " + value);
                     }
                     break;
@@ -806,7 +805,7 @@ namespace GoogleContacts
                         }
                     }
                     break;
-                case BizCardToGoogle.FPT:
+                case BizCardToGoogle.FTP:
                     for (i = 0; i < contactitem.ContactEntry.Websites.Count; i++)
                     {
                         if (contactitem.ContactEntry.Websites[i].Rel != null && contactitem.ContactEntry.Websites[i].Rel.Contains("ftp") && contactitem.ContactEntry.Websites[i].Href != null)
