@@ -54,8 +54,7 @@ namespace testgooglecontact
         // Get the code from the page title.
         public String GetCode()
         {
-            string title = @"";
-            title = _pagetitle;
+            string title = _pagetitle;
             // Everything after the first '=' is the code, so "Success code=abc" gives "abc"; with
             // no '=' IndexOf is -1 and the whole title is returned.
             title = title.Substring(title.IndexOf("=") + 1);
