@@ -25,7 +25,7 @@ namespace SalesForce
         private const int LASTNAME = 4036;
         private const int DEPARTMENT = 4040;
         private const int JOB_TITLE = 4041;
-        private const int PHONE3 = 4048;
+        private const int OTHERPHONE = 4048;
         private const int PHONE = 4049;
         private const int HOMEPHONE = 4051;
         private const int MOBILEPHONE = 4052;
@@ -48,7 +48,7 @@ namespace SalesForce
         /// This stays null until Login runs. Every other SOAP method dereferences it.
         /// </summary>
         private SforceService binding;
-        private Contact contacts = null;
+        private Contact contact = null;
         private Note note = null;
         public CSalesForce()
         {
@@ -115,12 +115,12 @@ namespace SalesForce
         {
             // Both objects are replaced, so any fields loaded for a previous contact are cleared.
             // This must run before AddValue, GetValue or any sync call, since those dereference
-            // contacts and note.
-            contacts = new Contact();
+            // contact and note.
+            contact = new Contact();
 
             note = new Note();
             // The new operator never yields null, so this always returns true.
-            if ((contacts != null) && (note != null))
+            if ((contact != null) && (note != null))
             {
                 Write("\r\nInit contact succeed!");
                 return true;
@@ -258,7 +258,7 @@ namespace SalesForce
                     for (int i = 0; i < qr.records.Length; i++)
                     {
                         // cast the SObject to a strongly-typed Contact
-                        contacts = (Contact)qr.records[i];
+                        contact = (Contact)qr.records[i];
                         bool bExistedNote = false;
                         // found exist note  
                         try
@@ -356,7 +356,7 @@ namespace SalesForce
         public string CreateContactItem()
         {
             sObject[] contactArray = new sObject[1];
-            contactArray[0] = contacts;
+            contactArray[0] = contact;
             
             try
             {
@@ -446,9 +446,9 @@ namespace SalesForce
                                 Write("\r\nMatch ID with salesforce");
                                 sObject[] cons;
                                 cons = new sObject[1];
-                                cons[0] = contacts;
-                                // cons[0] is the same object as contacts, so this also sets
-                                // contacts.Id to the matched ID, which later calls keep using.
+                                cons[0] = contact;
+                                // cons[0] is the same object as contact, so this also sets
+                                // contact.Id to the matched ID, which later calls keep using.
                                 cons[0].Id = con.Id;
                                 
                                 try
@@ -598,7 +598,7 @@ namespace SalesForce
 
             string strRetCode = "";
             // Create New Item
-            if (contacts.Id == null)
+            if (contact.Id == null)
             {
                 Write("\r\n Contact ID is null, Create...");
                 strRetCode = CreateContactItem();
@@ -609,7 +609,7 @@ namespace SalesForce
             {
                 Write("\r\nImport query...");
                 qr = binding.query("select FirstName, LastName, Name, Department, Email, Fax from " +
-                    "Contact WHERE Id='" + EscapeSoql(contacts.Id) + "'");
+                    "Contact WHERE Id='" + EscapeSoql(contact.Id) + "'");
 
                 if (qr.size > 0)
                 {
@@ -618,18 +618,17 @@ namespace SalesForce
                         Write("\r\nUpate...");
                         // The contact exists, so it is updated. Success returns its ID and failure
                         // returns "Error:" plus a code or message.
-                        strRetCode = UpdateContactItem(contacts.Id);
-                        string str = note.Body;
+                        strRetCode = UpdateContactItem(contact.Id);
                         return strRetCode;
                     }
                 }
                 else
                 {
-                    if (contacts.Id != null)
+                    if (contact.Id != null)
                     {
                         // The stored ID no longer finds a contact. It is cleared so that the
                         // create call does not send the ID of a contact that is not there.
-                        contacts.Id = "";
+                        contact.Id = "";
                     }
                     
                     strRetCode = CreateContactItem();
@@ -663,55 +662,55 @@ namespace SalesForce
             switch (key)
             {
                 case Contact_ID:
-                    contacts.Id = value;
+                    contact.Id = value;
                     Write("\r\nID:" + value);
                     break;
                 case NAME:
-                    contacts.Name = value;
+                    contact.Name = value;
                     Write("\r\nName: " + value);
                     break;
                 case FIRSTNAME:
-                    contacts.FirstName = value;
+                    contact.FirstName = value;
                     Write("\r\nFirstName: " + value);
                     break;
                 case LASTNAME:
-                    contacts.LastName = value;
+                    contact.LastName = value;
                     Write("\r\nLastName: " + value);
                     break;
                 case DEPARTMENT:
-                    contacts.Department = value;
+                    contact.Department = value;
                     Write("\r\nDepartment:" + value);
                     break;
                 case JOB_TITLE:
-                    contacts.Title = value;
+                    contact.Title = value;
                     Write("\r\nTitle:" + value);
                     break;
-                case PHONE3:
-                    contacts.OtherPhone = value;
+                case OTHERPHONE:
+                    contact.OtherPhone = value;
                     Write("\r\nOtherPhone" + value);
                     break;
                 case PHONE:
-                    contacts.Phone = value;
+                    contact.Phone = value;
                     Write("\r\nPhone: " + value);
                     break;
 
                 case HOMEPHONE:
-                    contacts.HomePhone = value;
+                    contact.HomePhone = value;
                     Write("\r\nHome Phone:" + value);
                     break;
 
                 case MOBILEPHONE:
-                    contacts.MobilePhone = value;
+                    contact.MobilePhone = value;
                     Write("\r\nMobilePhone: " + value);
                     break;
 
                 case FAX:
-                    contacts.Fax = value;
+                    contact.Fax = value;
                     Write("\r\nFax:" + value);
                     break;
 
                 case EMAIL:
-                    contacts.Email = value;
+                    contact.Email = value;
                     Write("\r\nEamil:" + value);
                     break;
 
@@ -723,43 +722,43 @@ namespace SalesForce
                     break;
 
                 case MAILINGSTREET:
-                    contacts.MailingStreet = value;
+                    contact.MailingStreet = value;
                     Write("\r\nMailingStreet: " + value);
                     break;
                 case MAILINGCITY:
-                    contacts.MailingCity = value;
+                    contact.MailingCity = value;
                     Write("\r\nMailingCity: " + value);
                     break;
                 case MAILINGSTATE:
-                    contacts.MailingState = value;
+                    contact.MailingState = value;
                     Write("\r\nMailingState: " + value);
                     break;
                 case MAILINGPOSTALCODE:
-                    contacts.MailingPostalCode = value;
+                    contact.MailingPostalCode = value;
                     Write("\r\nMailingPostalCode: " + value);
                     break;
                 case MAILINGCOUNTRY:
-                    contacts.MailingCountry = value;
+                    contact.MailingCountry = value;
                     Write("\r\nMailingCountry: " + value);
                     break;
                 case OTHERSTREET:
-                    contacts.OtherStreet = value;
+                    contact.OtherStreet = value;
                     Write("\r\nOtherStreet: " + value);
                     break;
                 case OTHERCITY:
-                    contacts.OtherCity = value;
+                    contact.OtherCity = value;
                     Write("\r\nOtherCity: " + value);
                     break;
                 case OTHERSTATE:
-                    contacts.OtherState = value;
+                    contact.OtherState = value;
                     Write("\r\nOtherState: " + value);
                     break;
                 case OTHERPOSTALCODE:
-                    contacts.OtherPostalCode = value;
+                    contact.OtherPostalCode = value;
                     Write("\r\nOtherPostalCode: " + value);
                     break;
                 case OTHERCOUNTRY:
-                    contacts.OtherCountry = value;
+                    contact.OtherCountry = value;
                     Write("\r\nOtherCountry: " + value);
                     break;
                 case BIRTHDATE:
@@ -769,7 +768,7 @@ namespace SalesForce
                         // unparsable string throws here, and nothing in this method catches it. A
                         // null value leaves the existing birthdate unchanged.
                         DateTime birthday = Convert.ToDateTime(value);
-                        contacts.Birthdate = birthday;
+                        contact.Birthdate = birthday;
                         Write("\r\nBirthdate: " + birthday);
                     }
                     break;
@@ -793,89 +792,89 @@ namespace SalesForce
             switch (FieldId)
             {
                 case NAME:
-                    if (contacts.Name != null)
+                    if (contact.Name != null)
                     {
-                        Write("\r\nName: " + contacts.Name);
-                        return contacts.Name;
+                        Write("\r\nName: " + contact.Name);
+                        return contact.Name;
                     }
 
                     break;
                 case FIRSTNAME:
-                    if (contacts.FirstName != null)
+                    if (contact.FirstName != null)
                     {
-                        Write("\r\nFirstName: " + contacts.FirstName);
-                        return contacts.FirstName;
+                        Write("\r\nFirstName: " + contact.FirstName);
+                        return contact.FirstName;
                     }
 
                     break;
                 case LASTNAME:
-                    if (contacts.LastName != null)
+                    if (contact.LastName != null)
                     {
-                        Write("\r\nLastName: " + contacts.LastName);
-                        return contacts.LastName;
+                        Write("\r\nLastName: " + contact.LastName);
+                        return contact.LastName;
                     }
 
                     break;
                 case DEPARTMENT:
-                    if (contacts.Department != null)
+                    if (contact.Department != null)
                     {
 
-                        Write("\r\nDepartment:" + contacts.Department);
-                        return contacts.Department;
+                        Write("\r\nDepartment:" + contact.Department);
+                        return contact.Department;
                     }
                     break;
                 case JOB_TITLE:
-                    if (contacts.Title != null)
+                    if (contact.Title != null)
                     {
-                        Write("\r\nTitle:" + contacts.Title);
-                        return contacts.Title;
+                        Write("\r\nTitle:" + contact.Title);
+                        return contact.Title;
                     }
                     break;
 
-                case PHONE3:
-                    if (contacts.OtherPhone != null)
+                case OTHERPHONE:
+                    if (contact.OtherPhone != null)
                     {
-                        Write("\r\nOtherPhone" + contacts.OtherPhone);
-                        return contacts.OtherPhone;
+                        Write("\r\nOtherPhone" + contact.OtherPhone);
+                        return contact.OtherPhone;
                     }
                     break;
                 case PHONE:
-                    if (contacts.Phone != null)
+                    if (contact.Phone != null)
                     {
-                        Write("\r\nPhone: " + contacts.Phone);
-                        return contacts.Phone;
+                        Write("\r\nPhone: " + contact.Phone);
+                        return contact.Phone;
                     }
                     break;
 
                 case HOMEPHONE:
-                    if (contacts.HomePhone != null)
+                    if (contact.HomePhone != null)
                     {
-                        Write("\r\nHome Phone" + contacts.HomePhone);
-                        return contacts.HomePhone;
+                        Write("\r\nHome Phone" + contact.HomePhone);
+                        return contact.HomePhone;
                     }
                     break;
 
                 case MOBILEPHONE:
-                    if (contacts.MobilePhone != null)
+                    if (contact.MobilePhone != null)
                     {
-                        Write("\r\nMobilePhone: " + contacts.MobilePhone);
-                        return contacts.MobilePhone;
+                        Write("\r\nMobilePhone: " + contact.MobilePhone);
+                        return contact.MobilePhone;
                     }
                     break;
 
                 case FAX:
-                    if (contacts.Fax != null)
+                    if (contact.Fax != null)
                     {
-                        Write("\r\nFax:" + contacts.Fax);
-                        return contacts.Fax;
+                        Write("\r\nFax:" + contact.Fax);
+                        return contact.Fax;
                     }
                     break;
 
                 case EMAIL:
-                    if (contacts.Email != null)
+                    if (contact.Email != null)
                     {
-                        Write("\r\nEamil:" + contacts.Email);
-                        return contacts.Email;
+                        Write("\r\nEamil:" + contact.Email);
+                        return contact.Email;
                     }
 
                     break;
@@ -893,100 +892,100 @@ namespace SalesForce
                     break;
 
                 case MAILINGSTREET:
-                    if (contacts.MailingStreet != null)
+                    if (contact.MailingStreet != null)
                     {
-                        Write("\r\nMailingStreet: " + contacts.MailingStreet);
-                        return contacts.MailingStreet;
+                        Write("\r\nMailingStreet: " + contact.MailingStreet);
+                        return contact.MailingStreet;
                     }
 
                     break;
 
                 case MAILINGCITY:
-                    if (contacts.MailingCity != null)
+                    if (contact.MailingCity != null)
                     {
-                        Write("\r\nMailingCity: " + contacts.MailingCity);
-                        return contacts.MailingCity;
+                        Write("\r\nMailingCity: " + contact.MailingCity);
+                        return contact.MailingCity;
                     }
 
                     break;
 
                 case MAILINGSTATE:
-                    if (contacts.MailingState != null)
+                    if (contact.MailingState != null)
                     {
-                        Write("\r\nMailingState: " + contacts.MailingState);
-                        return contacts.MailingState;
+                        Write("\r\nMailingState: " + contact.MailingState);
+                        return contact.MailingState;
                     }
 
                     break;
 
                 case MAILINGPOSTALCODE:
-                    if (contacts.MailingPostalCode != null)
+                    if (contact.MailingPostalCode != null)
                     {
-                        Write("\r\nMailingPostalCode: " + contacts.MailingPostalCode);
-                        return contacts.MailingPostalCode;
+                        Write("\r\nMailingPostalCode: " + contact.MailingPostalCode);
+                        return contact.MailingPostalCode;
                     }
 
                     break;
 
                 case MAILINGCOUNTRY:
-                    if (contacts.MailingCountry != null)
+                    if (contact.MailingCountry != null)
                     {
-                        Write("\r\nMailingCountry: " + contacts.MailingCountry);
-                        return contacts.MailingCountry;
+                        Write("\r\nMailingCountry: " + contact.MailingCountry);
+                        return contact.MailingCountry;
                     }
 
                     break;
 
                 case OTHERSTREET:
-                    if (contacts.OtherStreet != null)
+                    if (contact.OtherStreet != null)
                     {
-                        Write("\r\nOtherStreet: " + contacts.OtherStreet);
-                        return contacts.OtherStreet;
+                        Write("\r\nOtherStreet: " + contact.OtherStreet);
+                        return contact.OtherStreet;
                     }
 
                     break;
 
                 case OTHERCITY:
-                    if (contacts.OtherCity != null)
+                    if (contact.OtherCity != null)
                     {
-                        Write("\r\nOtherCity: " + contacts.OtherCity);
-                        return contacts.OtherCity;
+                        Write("\r\nOtherCity: " + contact.OtherCity);
+                        return contact.OtherCity;
                     }
 
                     break;
 
                 case OTHERSTATE:
-                    if (contacts.OtherState != null)
+                    if (contact.OtherState != null)
                     {
-                        Write("\r\nOtherState: " + contacts.OtherState);
-                        return contacts.OtherState;
+                        Write("\r\nOtherState: " + contact.OtherState);
+                        return contact.OtherState;
                     }
 
                     break;
 
                 case OTHERPOSTALCODE:
-                    if (contacts.OtherPostalCode != null)
+                    if (contact.OtherPostalCode != null)
                     {
-                        Write("\r\nOtherPostalCode: " + contacts.OtherPostalCode);
-                        return contacts.OtherPostalCode;
+                        Write("\r\nOtherPostalCode: " + contact.OtherPostalCode);
+                        return contact.OtherPostalCode;
                     }
 
                     break;
 
                 case OTHERCOUNTRY:
-                    if (contacts.OtherCountry != null)
+                    if (contact.OtherCountry != null)
                     {
-                        Write("\r\nOtherCountry: " + contacts.OtherCountry);
-                        return contacts.OtherCountry;
+                        Write("\r\nOtherCountry: " + contact.OtherCountry);
+                        return contact.OtherCountry;
                     }
                     break;
 
                 case BIRTHDATE:
-                    if (contacts.Birthdate != null)
+                    if (contact.Birthdate != null)
                     {
-                        string year = ((DateTime)contacts.Birthdate).Year.ToString();
-                        string month = ((DateTime)contacts.Birthdate).Month.ToString();
-                        string day = ((DateTime)contacts.Birthdate).Day.ToString();
+                        string year = ((DateTime)contact.Birthdate).Year.ToString();
+                        string month = ((DateTime)contact.Birthdate).Month.ToString();
+                        string day = ((DateTime)contact.Birthdate).Day.ToString();
                         // Parts are not zero-padded. For example, 7 March 1980 gives 1980-3-7.
                         string Birthday = year + '-' + month + '-' + day;
                         Write("\r\nBirthdate: " + Birthday);
